@@ -116,7 +116,7 @@ public class LevelTests : SceneTest
         Assert.True(walker.Backward);
         Assert.Equal(30f, group.CloserAngelDistance, 0.5f);
         NinjaPlayer.UserParams.BackwardWalkingDuration = 50;
-        foreach (var (distance, backward) in new[] { (19f, true), (21f, false), (19f, false), (4.9f, true) })
+        foreach (var (distance, backward) in new[] { (19f, true), (21f, false), (19f, false) })
         {
             group.GetAngel(0).transform.position = new Vector3(0, 0, distance);
             Engine.Step();

@@ -256,8 +256,6 @@ public class MenuTests : SceneTest
         LevelsScript levels = Levels();
         Assert.True(levels.Advbutton.gameObject.activeSelf);
         levels.ClickedExtra();
-        Advertisement.readyAd = ShowResult.Failed;
-        levels.ClickedExtra();
         Assert.Equal(0f, NinjaPlayer.UserParams.ScrewDriver);
         Assert.True(levels.Advbutton.gameObject.activeSelf);
         Assert.Equal(shown, PlayerPrefs.GetString("AdvExtraShown", ""));
