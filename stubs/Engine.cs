@@ -45,7 +45,7 @@ namespace UnityEngine
                     if (f.DeclaringType.Assembly != typeof(Object).Assembly && f.GetValue(c) is Object o && copies.ContainsKey(o))
                         f.SetValue(c, copies[o]);
             copy.active = false;
-            copy.SetActive(source.activeSelf);
+            copy.SetActive(source.activeSelf); // an active copy wakes as a new object does
             return (T)copies[original];
         }
 
