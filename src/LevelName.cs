@@ -58,6 +58,7 @@ using System.Collections;
 				yield return null;
 				alpha += 0.005f;
 			}
+			cg.alpha = 1;
 		}
 		void PlayerWalk(){
 			if (startWalking)
