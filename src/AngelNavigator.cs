@@ -11,7 +11,7 @@ public class AngelNavigator : MonoBehaviour
 	[HideInInspector] public float CameraDistance;
 
 
-	private bool AgelfForcedStop;
+	private bool AngelForcedStop;
 	private Angel angel;
 		
 	void Start ()
@@ -22,7 +22,7 @@ public class AngelNavigator : MonoBehaviour
 	}
 	public void Stop(bool value){
 		agent.enabled = !value;
-		AgelfForcedStop = value;
+		AngelForcedStop = value;
 
 	}
 
@@ -47,13 +47,13 @@ public class AngelNavigator : MonoBehaviour
 
 
 		// Any FollowingEye in the scene freezes every angel; the search runs each frame.
-		bool flyingnemyActive = false;
+		bool flyingEnemyActive = false;
 		if (FindObjectOfType<FollowingEye> () != null)
-			flyingnemyActive = true;
+			flyingEnemyActive = true;
 
 		// The agent only moves while the angel is unseen, no flying enemy exists, and no forced
 		// stop is set.
-		agent.enabled = ((!AngelIsVisible)  && (!flyingnemyActive) && !AgelfForcedStop);
+		agent.enabled = ((!AngelIsVisible)  && (!flyingEnemyActive) && !AngelForcedStop);
 
 		if (agent.enabled==true)
 			agent.SetDestination(Camera.main.transform.position);
