@@ -13,12 +13,12 @@ public class NinjaMessage : MonoBehaviour
 	/// </summary>
 	public string text;
 	
-	private NinjaMessageController msgCOntroller;
+	private NinjaMessageController msgController;
 	
 	void Start ()
 	{
 		label.text = text;
-		msgCOntroller = FindObjectOfType<NinjaMessageController> ();
+		msgController = FindObjectOfType<NinjaMessageController> ();
 	}
 	
 	public void Show ()
@@ -39,7 +39,7 @@ public class NinjaMessage : MonoBehaviour
 	/// </summary>
 	private void close ()
 	{
-		msgCOntroller.ShowNext ();
+		msgController.ShowNext ();
 		Destroy (gameObject);
 	}
 }

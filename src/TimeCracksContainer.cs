@@ -15,7 +15,7 @@ using UnityEngine;
 		
 		// Update is called once per frame
 		void Update () {
-			OpenPOrtalIfNeeded ();
+			OpenPortalIfNeeded ();
 
 		}
 		/// <summary>
@@ -29,7 +29,7 @@ using UnityEngine;
 			}
 
 		}
-		void OpenPOrtalIfNeeded(){
+		void OpenPortalIfNeeded(){
 			// Strict equality: the portal opens only at exactly TargetCracksCount, and Enable is
 			// called every frame while that holds.
 			if (TimeSpaceCrack.DestroyedCracksCount == TargetCracksCount) {
