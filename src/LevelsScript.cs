@@ -169,7 +169,7 @@ public class LevelsScript : MonoBehaviour {
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().SetUI();
 
         // One analytics event is sent per story opened, keyed by the displayed title.
-        SendAnalitics("Cursed Planet");
+        SendAnalytics("Cursed Planet");
     }
 
     public void Info2()
@@ -192,7 +192,7 @@ public class LevelsScript : MonoBehaviour {
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().Sprite = Screen2;
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().SetUI();
 
-        SendAnalitics("Dark Room");
+        SendAnalytics("Dark Room");
     }
 
     public void Info3()
@@ -214,7 +214,7 @@ public class LevelsScript : MonoBehaviour {
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().Sprite = Screen3;
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().SetUI();
 
-        SendAnalitics("The Cliff");
+        SendAnalytics("The Cliff");
     }
 
     public void Info4()
@@ -236,7 +236,7 @@ public class LevelsScript : MonoBehaviour {
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().Sprite = Screen4;
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().SetUI();
 
-        SendAnalitics("Crystal Planet");
+        SendAnalytics("Crystal Planet");
     }
 
     public void Info5()
@@ -258,14 +258,14 @@ public class LevelsScript : MonoBehaviour {
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().Sprite = Screen5;
         ModeSelectio.CurrentDialog.GetComponent<LevelInfo>().SetUI();
 
-        SendAnalitics("The Labyrinth");
+        SendAnalytics("The Labyrinth");
     }
 
     /// <summary>
     /// Sends the event "menu_storyinfo" with a single "title" parameter. Reports group by these
     /// exact title strings.
     /// </summary>
-    void SendAnalitics(string title)
+    void SendAnalytics(string title)
     {
         string name = "menu_storyinfo";
         Dictionary<string, object> values = new Dictionary<string, object>();

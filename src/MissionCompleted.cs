@@ -42,7 +42,7 @@ public class MissionCompleted : MonoBehaviour {
 		TextScrewDriver.text = "ScrewDriver Energy: " + NinjaPlayer.UserParams.ScrewDriver;
 		TextBackwardWalking.text = "Backward Walking: " + NinjaPlayer.UserParams.BackwardWalkingDuration;
 		if (Restart) {
-			SendAnaliticsRestartingLevel (Application.loadedLevelName);
+			SendAnalyticsRestartingLevel (Application.loadedLevelName);
 			RestarLevelCoroutine ();
 
 		} else if (Nextlevel != null && Nextlevel.Length > 0) {
@@ -52,7 +52,7 @@ public class MissionCompleted : MonoBehaviour {
 			
 			Invoke ("loadNextLevel", 4);
 
-			SendAnaliticsFinishedLevel (Application.loadedLevelName);
+			SendAnalyticsFinishedLevel (Application.loadedLevelName);
 		} else {
 			//This will force the fader of the next scene to be activated
 			PlayerPrefs.SetInt (LevelToUnlock + "_UNLOCKED", 1);
@@ -64,7 +64,7 @@ public class MissionCompleted : MonoBehaviour {
 			Debug.Log ("loading  endscreen scene");
 
 			Application.LoadLevelAsync (SceneToLoad);
-			SendAnaliticsFinishedLevel (Application.loadedLevelName);
+			SendAnalyticsFinishedLevel (Application.loadedLevelName);
 
 		}
 
@@ -156,7 +156,7 @@ public class MissionCompleted : MonoBehaviour {
 	/// Both events share one name and differ only by the key, "restarting level" or "finished
 	/// level".
 	/// </summary>
-	void SendAnaliticsRestartingLevel(string scenename){
+	void SendAnalyticsRestartingLevel(string scenename){
 		
 		string eventname = "level_missionfinish";
 		
@@ -167,7 +167,7 @@ public class MissionCompleted : MonoBehaviour {
 		
 		
 	}
-	void SendAnaliticsFinishedLevel(string scenename){
+	void SendAnalyticsFinishedLevel(string scenename){
 		
 		string eventname = "level_missionfinish";
 		
