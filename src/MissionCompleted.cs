@@ -43,7 +43,7 @@ public class MissionCompleted : MonoBehaviour {
 		TextBackwardWalking.text = "Backward Walking: " + NinjaPlayer.UserParams.BackwardWalkingDuration;
 		if (Restart) {
 			SendAnalyticsRestartingLevel (Application.loadedLevelName);
-			RestarLevelCoroutine ();
+			RestartLevelLater ();
 
 		} else if (Nextlevel != null && Nextlevel.Length > 0) {
 			text1.text = "Nice Job!";
@@ -137,7 +137,7 @@ public class MissionCompleted : MonoBehaviour {
 			alpha += 0.01f;
 		}
 	}
-	void RestarLevelCoroutine(){
+	void RestartLevelLater(){
 		
 		text1.text = "They got you";
 		text2.text = "You are trapped in this dimension";
