@@ -14,8 +14,8 @@ public class AdvsHelper {
         {
             return true;
         }
-        long lastTensTicks = System.Convert.ToInt64(lastShown);
-        DateTime then = DateTime.FromBinary(lastTensTicks);
+        long lastShownBinary = System.Convert.ToInt64(lastShown);
+        DateTime then = DateTime.FromBinary(lastShownBinary);
         if (now.Subtract(then).TotalMinutes > maxMinutes)
         {
             // aprove
