@@ -24,7 +24,7 @@ public class randomexplosions : MonoBehaviour
 		// An empty or missing list stops the chain, since no further Invoke is queued.
 		if (ExplosionsPrefabs != null && ExplosionsPrefabs.Length > 0) {
 			int randomIndex = Random.Range (0, ExplosionsPrefabs.Length);
-			GameObject instance = Instantiate (ExplosionsPrefabs [randomIndex]) as GameObject;
+			GameObject instance = Instantiate (ExplosionsPrefabs [randomIndex]);
 			instance.SetActive (true);
 			Invoke ("StartExplosion", RandomDelay ());
 		}
