@@ -415,10 +415,13 @@ public class LevelTests : SceneTest
         Engine.Run(2);
         Assert.DoesNotContain(Engine.objects, o => o.name == "Boom(Clone)");
         Engine.Run(2.02f);
-        Assert.True(Assert.Single(Engine.objects, o => o.name == "Boom(Clone)").activeSelf);
+        // By 4 s one has come, or two when both delays were 2 s.
+        GameObject[] booms = Engine.objects.Where(o => o.name == "Boom(Clone)").ToArray();
+        Assert.InRange(booms.Length, 1, 2);
+        Assert.All(booms, b => Assert.True(b.activeSelf));
         explosions.ExplosionsPrefabs = new GameObject[0];
         Engine.Run(10);
-        Assert.Single(Engine.objects, o => o.name == "Boom(Clone)");
+        Assert.Equal(booms.Length, Engine.objects.Count(o => o.name == "Boom(Clone)"));
     }
 
     [Fact]
